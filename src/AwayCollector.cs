@@ -23,7 +23,7 @@ public class AwayCollector : MonoBehaviour
 	public virtual void Update()
 	{
 		Vector3 moved = player.transform.position - lastpos;
-		SphereCollect sphereCollect = (SphereCollect)GetComponent(typeof(SphereCollect));
+		SphereCollect sphereCollect = GetComponent<SphereCollect>();
 		// Fires only when the player's z went down this frame; the threshold is scaled by
 		// deltaTime, so it is tiny.
 		if (!(moved.z * Time.deltaTime >= -0.0005f) && sphereCollect.activity > 0)

@@ -32,7 +32,7 @@ public class FOVCollector : MonoBehaviour
 	{
 		if (!SafeSphere.inSafeSphere)
 			if (!InPlayerFrustrum() || !CanSeePlayer())
-				((SphereCollect)GetComponent(typeof(SphereCollect))).DecActivity();
+				GetComponent<SphereCollect>().DecActivity();
 	}
 
 	/// <summary>

@@ -27,13 +27,13 @@ public class SafeSphere : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if ((bool)city_away)
+		if (city_away)
 			city_away.IncActivity();
-		if ((bool)city_fov)
+		if (city_fov)
 			city_fov.IncActivity();
-		if ((bool)city_path)
+		if (city_path)
 			city_path.IncActivity();
-		if ((bool)city_wind)
+		if (city_wind)
 			city_wind.IncActivity();
 	}
 }

@@ -22,14 +22,14 @@ public class WindBlow : MonoBehaviour
 	{
 		while (true)
 		{
-			((ParticleEmitter)mountains.GetComponent(typeof(ParticleEmitter))).emit = true;
+			mountains.GetComponent<ParticleEmitter>().emit = true;
 			yield return new WaitForSeconds(1);
 			blowing = true;
 			yield return new WaitForSeconds(4);
 			if (blowalways)
-				((ParticleEmitter)mountains.GetComponent(typeof(ParticleEmitter))).emit = true;
+				mountains.GetComponent<ParticleEmitter>().emit = true;
 			else
-				((ParticleEmitter)mountains.GetComponent(typeof(ParticleEmitter))).emit = false;
+				mountains.GetComponent<ParticleEmitter>().emit = false;
 			yield return new WaitForSeconds(2);
 			blowing = false;
 			yield return new WaitForSeconds(4);

@@ -8,6 +8,6 @@ public class WindCollector : MonoBehaviour
 	{
 		if (WindBlow.blowing && !SafeSphere.inSafeSphere)
 			if (!(new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")).magnitude <= 0.1f))
-				((SphereCollect)GetComponent(typeof(SphereCollect))).DecActivity();
+				GetComponent<SphereCollect>().DecActivity();
 	}
 }

@@ -64,7 +64,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
