@@ -35,9 +35,8 @@ public class AwayCollector : MonoBehaviour
 				movingback = true;
 		if (movingback)
 		{
-			float z = transform.localPosition.z - Time.deltaTime * 25;
 			Vector3 localPosition = transform.localPosition;
-			localPosition.z = z;
+			localPosition.z -= Time.deltaTime * 25;
 			transform.localPosition = localPosition;
 			// While retreating activity keeps falling, so it stays pinned at the -0.1 floor.
 			sphereCollect.DecActivity();
@@ -52,13 +51,11 @@ public class AwayCollector : MonoBehaviour
 		else if (!(moved.z <= 0))
 		{
 			// Forward movement is doubled: a 1 unit step in z moves this object 2 units.
-			float forwardZ = transform.localPosition.z + moved.z * 2;
 			Vector3 forwardPosition = transform.localPosition;
-			forwardPosition.z = forwardZ;
+			forwardPosition.z += moved.z * 2;
 			transform.localPosition = forwardPosition;
-			float clampedZ = Mathf.Clamp(transform.localPosition.z, -278, 676);
 			Vector3 clampedPosition = transform.localPosition;
-			clampedPosition.z = clampedZ;
+			clampedPosition.z = Mathf.Clamp(clampedPosition.z, -278, 676);
 			transform.localPosition = clampedPosition;
 		}
 		lastpos = player.transform.position;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -48,11 +47,9 @@ public class FOVCollector : MonoBehaviour
 	{
 		if (points == null)
 			return;
-		RaycastHit hitInfo = default(RaycastHit);
-		IEnumerator enumerator = points.GetEnumerator();
-		while (enumerator.MoveNext())
+		RaycastHit hitInfo;
+		foreach (Vector3 rayOrigin in points)
 		{
-			Vector3 rayOrigin = (Vector3)enumerator.Current;
 			Vector3 toPoint = rayOrigin - playercam.transform.position;
 			Ray ray = new Ray(playercam.transform.position, toPoint);
 			bool blocked = levelMesh.Raycast(ray, out hitInfo, toPoint.magnitude);
@@ -74,12 +71,10 @@ public class FOVCollector : MonoBehaviour
 	/// </summary>
 	public virtual bool CanSeePlayer()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		bool visible = false;
-		IEnumerator enumerator = points.GetEnumerator();
-		while (enumerator.MoveNext())
+		foreach (Vector3 rayOrigin in points)
 		{
-			Vector3 rayOrigin = (Vector3)enumerator.Current;
 			Vector3 toPoint = rayOrigin - playercam.transform.position;
 			Ray ray = new Ray(playercam.transform.position, toPoint);
 			bool blocked = levelMesh.Raycast(ray, out hitInfo, toPoint.magnitude);

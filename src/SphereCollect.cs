@@ -17,9 +17,8 @@ public class SphereCollect : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		SphereCollect sphereCollect = this;
 		if (!(activity <= 0))
-			StartCoroutine_Auto(sphereCollect.OnHit());
+			StartCoroutine_Auto(OnHit());
 	}
 
 	private IEnumerator OnHit()
@@ -37,11 +36,10 @@ public class SphereCollect : MonoBehaviour
 
 	public virtual void DecActivity()
 	{
-		SphereCollect sphereCollect = this;
 		activity -= Time.deltaTime;
 		if (!(activity >= -0.1f))
 			activity = -0.1f;
-		sphereCollect.UpdateColor();
+		UpdateColor();
 	}
 
 	private void UpdateColor()
@@ -55,11 +53,10 @@ public class SphereCollect : MonoBehaviour
 
 	public virtual void IncActivity()
 	{
-		SphereCollect sphereCollect = this;
 		// Recharging runs at half the drain speed: 0 to 1 takes 2 seconds, draining takes 1.
 		activity += Time.deltaTime / 2;
 		if (!(activity <= 1))
 			activity = 1;
-		sphereCollect.UpdateColor();
+		UpdateColor();
 	}
 }
