@@ -26,12 +26,12 @@ public class AwayCollector : MonoBehaviour
 		SphereCollect sphereCollect = GetComponent<SphereCollect>();
 		// Fires only when the player's z went down this frame; the threshold is scaled by
 		// deltaTime, so it is tiny.
-		if (!(moved.z * Time.deltaTime >= -0.0005f) && sphereCollect.activity > 0)
+		if (moved.z * Time.deltaTime < -0.0005f && sphereCollect.activity > 0)
 			sphereCollect.DecActivity();
 		// Retreat starts only once activity has fallen below zero and the object is still forward
 		// of -278.
-		if (!movingback && !(sphereCollect.activity >= 0))
-			if (!(transform.localPosition.z <= -278))
+		if (!movingback && sphereCollect.activity < 0)
+			if (transform.localPosition.z > -278)
 				movingback = true;
 		if (movingback)
 		{
@@ -40,7 +40,7 @@ public class AwayCollector : MonoBehaviour
 			transform.localPosition = localPosition;
 			// While retreating activity keeps falling, so it stays pinned at the -0.1 floor.
 			sphereCollect.DecActivity();
-			if (!(transform.localPosition.z >= -278))
+			if (transform.localPosition.z < -278)
 			{
 				movingback = false;
 				Vector3 resetPosition = transform.localPosition;
@@ -48,7 +48,7 @@ public class AwayCollector : MonoBehaviour
 				transform.localPosition = resetPosition;
 			}
 		}
-		else if (!(moved.z <= 0))
+		else if (moved.z > 0)
 		{
 			// Forward movement is doubled: a 1 unit step in z moves this object 2 units.
 			Vector3 forwardPosition = transform.localPosition;

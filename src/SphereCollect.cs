@@ -17,7 +17,7 @@ public class SphereCollect : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (!(activity <= 0))
+		if (activity > 0)
 			StartCoroutine_Auto(OnHit());
 	}
 
@@ -37,7 +37,7 @@ public class SphereCollect : MonoBehaviour
 	public virtual void DecActivity()
 	{
 		activity -= Time.deltaTime;
-		if (!(activity >= -0.1f))
+		if (activity < -0.1f)
 			activity = -0.1f;
 		UpdateColor();
 	}
@@ -55,7 +55,7 @@ public class SphereCollect : MonoBehaviour
 	{
 		// Recharging runs at half the drain speed: 0 to 1 takes 2 seconds, draining takes 1.
 		activity += Time.deltaTime / 2;
-		if (!(activity <= 1))
+		if (activity > 1)
 			activity = 1;
 		UpdateColor();
 	}

@@ -7,7 +7,7 @@ public class WindCollector : MonoBehaviour
 	public virtual void Update()
 	{
 		if (WindBlow.blowing && !SafeSphere.inSafeSphere)
-			if (!(new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")).magnitude <= 0.1f))
+			if (new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")).magnitude > 0.1f)
 				GetComponent<SphereCollect>().DecActivity();
 	}
 }
